@@ -156,6 +156,18 @@ namespace frmMain
             }
         }
 
+        /// <summary>
+        /// 결과는 clsHOSPC 로 읽으므로 병원 OCS 서버 설정을 읽어 조회한다. e 는 읽지 않는다.
+        /// </summary>
+        private void btnSearch_Click(object sender, EventArgs e)
+        {
+            this.Cursor = Cursors.WaitCursor;
+            Sheet.Rows.Count = 0;
+            mOcsType = clsOCSType.Hospitalcare;
+            sbSetOcsServer();
+            sbDisplaySearchException(txtSearchVal.Text.Trim());
+        }
+
         private void txtSearchVal_Click(object sender, EventArgs e)
         {
             txtSearchVal.SelectAll();

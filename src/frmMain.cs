@@ -644,6 +644,23 @@ namespace frmMain
 
 
         /// <summary>
+        /// Draws the three header lines above the first row (y 195): library, table and
+        /// description; the print date; the column captions at the x positions of doc_PrintPage.
+        /// </summary>
+        private void DrawHeader(Graphics g, int nTop)
+        {
+            Font f = new Font("돋움", 9);
+            string[] lsCaptions = { "No", "컬럼", "단축명", "타입", "길이", "NULL", "기본값", "설명" };
+            int[] liPos = { 60, 90, 260, 410, 496, 556, 596, 746 };
+
+            g.DrawString("라이브러리 : " + lblLibraryName.Text + "    테이블 : " + lblTable.Text + "    설명 : " + lblDesc.Text, f, Brushes.Black, 60, nTop + 90);
+            g.DrawString("출력일자 : " + DateTime.Now.ToString("yyyy-MM-dd HH:mm"), f, Brushes.Black, 60, nTop + 120);
+            for (int i = 0; i < lsCaptions.Length; i++)
+                g.DrawString(lsCaptions[i], f, Brushes.Black, liPos[i], nTop + 150);
+            g.DrawLine(Pens.Black, 50, nTop + 170, 1100, nTop + 170);
+        }
+
+        /// <summary>
         /// Draws the page number centred near the bottom margin. It also draws a continuation note
         /// when more pages follow. It increments PageNo, so it must be called exactly once per
         /// page.
