@@ -517,9 +517,8 @@ namespace frmMain
             pageEndRow = 0;
             msPreNo = "";
 
-            // A count of 1 is treated as having nothing to print, because doc_PrintPage never
-            // prints the last grid row.
-            if (spdList.ActiveSheet.Rows.Count == 1)
+            // An empty layout has nothing to print.
+            if (spdList.ActiveSheet.Rows.Count == 0)
             {
                 MessageBox.Show("출력할 정보가 없습니다.", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
@@ -564,8 +563,8 @@ namespace frmMain
 
         /// <summary>
         /// Draws one landscape page of the layout grid, resuming at pageStartRow, which the
-        /// previous page set. The loop stops before the last grid row, so that row is never
-        /// printed. Each row sits 25 units below the last, with its text at 170 plus the row
+        /// previous page set, and runs through the last grid row. Each row sits 25 units below
+        /// the last, with its text at 170 plus the row
         /// offset. The page ends once the offset passes bottom - 220. For example, with
         /// PageBounds.Bottom at 850, bottom is 800, and the row whose offset first exceeds 580 (row
         /// 24, offset 600) is the last one on the page.
@@ -585,7 +584,7 @@ namespace frmMain
             //3줄 header
             DrawHeader(e.Graphics, e.PageBounds.Top+10);
 
-            for (int i = pageStartRow; i < spdList.ActiveSheet.Rows.Count - 1; i++)
+            for (int i = pageStartRow; i < spdList.ActiveSheet.Rows.Count; i++)
             {
                 rowno++;
 

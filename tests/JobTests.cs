@@ -106,6 +106,35 @@ public class JobTests : IDisposable
     }
 
     [Fact]
+    public void Job4_EveryRowOfALongLayoutPrintsOnceOnNumberedPages()
+    {
+        ClickTable("GZ50WK");
+        var document = new PrintDocument { PrintController = new PreviewPrintController() };
+        document.DefaultPageSettings.Landscape = true;
+        var pages = new List<int[]>();
+        document.PrintPage += (PrintPageEventHandler)Delegate.CreateDelegate(typeof(PrintPageEventHandler), form, "doc_PrintPage");
+        document.PrintPage += (s, e) => pages.Add(new[] { Field<int>("PageNo"), Field<int>("miNo"), Field<int>("pageStartRow") });
+        document.Print();
+
+        Assert.True(pages.Count >= 2, "pages: " + pages.Count);
+        for (int page = 0; page < pages.Count; page++)
+        {
+            Assert.Equal(page + 1, pages[page][0]);
+            if (page < pages.Count - 1) Assert.Equal(pages[page][1], pages[page][2]);
+        }
+        Assert.Equal(50, pages.Last()[1]);
+    }
+
+    [Fact]
+    public void Job4_AnEmptyLayoutPrintsNothing()
+    {
+        form.spdList_Sheet1.Rows.Count = 0;
+        Field<CheckBox>("chkPreview").Checked = false;
+        Assert.Equal(1, CloseDialogsDuring(() => Call("btnPrint_Click", null, EventArgs.Empty)));
+        Assert.Equal(0, Field<int>("PageNo"));
+    }
+
+    [Fact]
     public void AnUnsetRegistryValueReadsEmpty()
     {
         Assert.Equal("", COMMON.RegistryInfo.ReadRegistry("DatabaseManagement", "noSuchValue"));
