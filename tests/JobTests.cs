@@ -135,6 +135,27 @@ public class JobTests : IDisposable
     }
 
     [Fact]
+    public void Job5_SearchShowsTheRequestsResultsAndGreysTheNeverUploaded()
+    {
+        Field<TabControl>("tabControl1").SelectedTab = Field<TabPage>("tpSearch");
+        TextBox request = Field<TextBox>("txtSearchVal");
+        SheetView results = Field<SheetView>("Sheet");
+
+        request.Text = "20260801-1001";
+        Raise(request, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+        Assert.Equal(new[] { "L001", "L002" }, Column(results, "T13GSCD1"));
+        Assert.Equal(new[] { "H001", "20260801", "1001", "일반혈액검사", "13.5", "C0001", "20260801" },
+            new[] { "CUCD", "T13JSDT1", "T13JSNO1", "T13GSNM1", "T13CHR11", "T13CHNO1", "UDAT" }.Select(tag => Cell(results, 0, tag)));
+        Assert.Equal(Color.White, results.Rows.Get(0).BackColor);
+        Assert.Equal(Color.LightGray, results.Rows.Get(1).BackColor);
+
+        // 1002 has a line with results and one whose C15SBNO has no '|', which adds nothing.
+        request.Text = "20260801-1002";
+        Field<Button>("btnSearch").PerformClick();
+        Assert.Equal(new[] { "L003" }, Column(results, "T13GSCD1"));
+    }
+
+    [Fact]
     public void AnUnsetRegistryValueReadsEmpty()
     {
         Assert.Equal("", COMMON.RegistryInfo.ReadRegistry("DatabaseManagement", "noSuchValue"));
