@@ -249,8 +249,9 @@ namespace frmMain
 
             try
             {
-                // Autocomplete handlers are attached once at load. chkChangeMode is read only
-                // here, so toggling it later does not attach or remove handlers.
+                // Autocomplete handlers are attached here when chkChangeMode is checked at load;
+                // checking it later attaches them again (chkChangeMode_CheckedChanged), and
+                // unchecking it removes none.
                 foreach (TabPage tabPage in tbcExecute.TabPages)
                     AddKeyUpEventToRichTextBoxes(tabPage);
                 this.Text += " - IntelliSense Engine Ready.";

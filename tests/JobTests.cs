@@ -156,6 +156,34 @@ public class JobTests : IDisposable
     }
 
     [Fact]
+    public void Job6_TypingShowsMatchingTableNamesAndChoosingOneReplacesTheWord()
+    {
+        Field<TabControl>("tabControl1").SelectedTab = Field<TabPage>("tpExecute");
+        CheckBox mode = Field<CheckBox>("chkChangeMode");
+        mode.Checked = true;
+        mode.Checked = false;
+        mode.Checked = true;   // the handler is now attached twice
+        RichTextBox editor = Field<RichTextBox>("txt1");
+        ListBox overlay = Field<ListBox>("intelliSenseGlobalOverlay");
+
+        editor.Text = "select * from sldblib.gc";
+        editor.SelectionStart = editor.TextLength;
+        Raise(editor, "OnKeyUp", new KeyEventArgs(Keys.C));
+        Assert.True(overlay.Visible);
+        Assert.Equal(new[] { "SLDBLIB.GC15L1", "SLDBLIB.GC15MP" }, overlay.Items.Cast<string>());
+
+        overlay.SelectedItem = "SLDBLIB.GC15MP";
+        Raise(overlay, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+        Assert.Equal("select * from SLDBLIB.GC15MP", editor.Text);
+        Assert.False(overlay.Visible);
+
+        editor.AppendText(" where x");
+        editor.SelectionStart = editor.TextLength;
+        Raise(editor, "OnKeyUp", new KeyEventArgs(Keys.X));
+        Assert.False(overlay.Visible);
+    }
+
+    [Fact]
     public void AnUnsetRegistryValueReadsEmpty()
     {
         Assert.Equal("", COMMON.RegistryInfo.ReadRegistry("DatabaseManagement", "noSuchValue"));
