@@ -1,6 +1,6 @@
 // Stand-in for the commercial FarPoint Spread control, which no package registry serves: only the
 // members that DatabaseManagement calls. The spread paints its column headers and cells (row back
-// colours; hidden or width-0 columns left out), scrolls, and raises CellClick with the clicked cell.
+// colours; hidden or width-0 columns left out), scrolls, and raises CellClick with the clicked row.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -31,8 +31,7 @@ namespace FarPoint.Win.Spread
     public class CellClickEventArgs : EventArgs
     {
         public int Row { get; }
-        public int Column { get; }
-        public CellClickEventArgs(int row, int column) { Row = row; Column = column; }
+        public CellClickEventArgs(int row) { Row = row; }
     }
 
     public class FpSpread : ScrollableControl
@@ -113,16 +112,8 @@ namespace FarPoint.Win.Spread
             base.OnMouseClick(e);
             if (mSheet == null) return;
             int liRow = mSheet.Rows.IndexAt(e.Y - AutoScrollPosition.Y - mSheet.ColumnHeader.Rows.Height());
-            int x = e.X - AutoScrollPosition.X;
-            foreach (Column c in mSheet.Columns.Shown())
-            {
-                if (x < c.Width)
-                {
-                    if (liRow >= 0) CellClick?.Invoke(this, new CellClickEventArgs(liRow, c.Index));
-                    return;
-                }
-                x -= c.Width;
-            }
+            if (liRow >= 0 && e.X - AutoScrollPosition.X < AutoScrollMinSize.Width)
+                CellClick?.Invoke(this, new CellClickEventArgs(liRow));
         }
     }
 
