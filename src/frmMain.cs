@@ -508,8 +508,9 @@ namespace frmMain
         string msPreNo = "";
         /// <summary>
         /// Prints or previews the column layout shown in spdList. The paging fields above are
-        /// shared with doc_PrintPage and DrawFooter, so they must be reset here before each run, or
-        /// the page numbers and start row carry over from the previous print.
+        /// shared with doc_PrintPage and DrawFooter, so they must be reset here before each run, and
+        /// the page number and start row again at each print of the document (BeginPrint), or they
+        /// carry over from the previous print, such as the preview's.
         /// </summary>
         private void btnPrint_Click(object sender, EventArgs e)
         {
@@ -547,6 +548,8 @@ namespace frmMain
             document.DefaultPageSettings.Landscape = true;
 
             document.PrintPage += new PrintPageEventHandler(doc_PrintPage);
+            // Printing again from the preview window starts over at the first page.
+            document.BeginPrint += (s, ev) => { PageNo = 0; pageStartRow = 0; };
             // StandardPrintController prints without the default progress dialog.
             document.PrintController = new System.Drawing.Printing.StandardPrintController();
 
@@ -628,6 +631,7 @@ namespace frmMain
                     pageStartRow = i + 1;
                     e.HasMorePages = true;
                     
+                    f.Dispose();
                     DrawFooter(e.Graphics, bottom, true);
                     return;
                 }
@@ -639,6 +643,7 @@ namespace frmMain
                 }
             }
 
+            f.Dispose();
             DrawFooter(e.Graphics, bottom, false);
         }
 
@@ -658,6 +663,7 @@ namespace frmMain
             for (int i = 0; i < lsCaptions.Length; i++)
                 g.DrawString(lsCaptions[i], f, Brushes.Black, liPos[i], nTop + 150);
             g.DrawLine(Pens.Black, 50, nTop + 170, 1100, nTop + 170);
+            f.Dispose();
         }
 
         /// <summary>
@@ -678,6 +684,7 @@ namespace frmMain
             {
                 g.DrawString("[다음장에 계속됩니다..]", fBody, System.Drawing.Brushes.Black, 50, nBottom);
             }
+            fBody.Dispose();
         }
     }    
 }

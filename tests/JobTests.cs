@@ -126,6 +126,34 @@ public class JobTests : IDisposable
     }
 
     [Fact]
+    public void Job4_PrintingFromThePreviewStartsAgainAtPageOne()
+    {
+        ClickTable("GZ50WK");
+        Field<CheckBox>("chkPreview").Checked = true;
+        int previewPages = 0;
+        var printed = new List<int[]>();
+        using (var timer = new Timer { Interval = 300 })
+        {
+            // The preview window's print button prints its document once more (Mono's button only logs).
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                PrintPreviewDialog preview = Application.OpenForms.OfType<PrintPreviewDialog>().Single();
+                previewPages = Field<int>("PageNo");
+                preview.Document.PrintController = new PreviewPrintController();
+                preview.Document.PrintPage += (d, p) => printed.Add(new[] { Field<int>("PageNo"), Field<int>("pageStartRow") });
+                preview.Document.Print();
+                preview.Close();
+            };
+            timer.Start();
+            Call("btnPrint_Click", null, EventArgs.Empty);
+        }
+        Assert.True(previewPages >= 2, "preview pages: " + previewPages);
+        Assert.Equal(previewPages, printed.Count);
+        Assert.Equal(1, printed[0][0]);
+    }
+
+    [Fact]
     public void Job4_AnEmptyLayoutPrintsNothing()
     {
         form.spdList_Sheet1.Rows.Count = 0;
