@@ -25,9 +25,8 @@ namespace frmMain
             string lsTmp = "";
             string lsCHNO = "";
             string lsRSTS = "";
-            DataTable dt = new DataTable();
-            DataTable dt1 = new DataTable();
-            dt = clsDaOCS.fnGetSearchGC15MPInfo(rsVal.Split(Convert.ToChar("-"))[0], rsVal.Split(Convert.ToChar("-"))[1]);
+            DataTable dt1;
+            DataTable dt = clsDaOCS.fnGetSearchGC15MPInfo(rsVal.Split('-')[0], rsVal.Split('-')[1]);
             for(int ii = 0; ii < dt.Rows.Count; ii++)
             {
                 lsDt = dt.Rows[ii]["C15CUCD"].ToString().Trim();
@@ -40,40 +39,40 @@ namespace frmMain
                 lsCHNO = dt.Rows[ii]["B01CHNO"].ToString().Trim();
                 // C15SBNO must hold two '|'-separated keys, e.g. "A|B" gives "A" and "B". An empty
                 // value or one without '|' splits to a single part, so that row is skipped.
-                if(lsTmp.Split(Convert.ToChar("|")).Length <= 1)
+                if(lsTmp.Split('|').Length <= 1)
                 {
                     continue;
                 }
                 // Results are read through clsHOSPC, whichever OCS type is selected.
-                dt1 = clsHOSPC.sbGetResultInfo(lsDt, lsRSTS, lsTmp.Split(Convert.ToChar("|"))[0], lsTmp.Split(Convert.ToChar("|"))[1]);
+                dt1 = clsHOSPC.sbGetResultInfo(lsDt, lsRSTS, lsTmp.Split('|')[0], lsTmp.Split('|')[1]);
                 for (int jj = 0; jj < dt1.Rows.Count; jj++)
                 {
                     // The sheet grows by one row first, so Sheet.Rows.Count - 1 below always
                     // addresses the row just added.
                     Sheet.Rows.Count += 1;
                     Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["CUCD"].Index].Value = lsDt;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13JSDT1"].Index].Value = rsVal.Split(Convert.ToChar("-"))[0];
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13JSNO1"].Index].Value = rsVal.Split(Convert.ToChar("-"))[1];
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13JSDT1"].Index].Value = rsVal.Split('-')[0];
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13JSNO1"].Index].Value = rsVal.Split('-')[1];
 
                     Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13GSCD1"].Index].Value = lsGSCD;
                     Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13ATCD1"].Index].Value = lsATCD;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13REDT1"].Index].Value = dt1.Rows[jj]["T13REDT1"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13PTNM1"].Index].Value = dt1.Rows[jj]["T13PTNM1"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHNO1"].Index].Value = dt1.Rows[jj]["T13CHNO1"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13GSNM1"].Index].Value = dt1.Rows[jj]["T13GSNM1"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13HPID1"].Index].Value = dt1.Rows[jj]["T13HPID1"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHR11"].Index].Value = dt1.Rows[jj]["T13CHR11"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13HPGS1"].Index].Value = dt1.Rows[jj]["T13HPGS1"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13HPNO1"].Index].Value = dt1.Rows[jj]["T13HPNO1"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHR22"].Index].Value = dt1.Rows[jj]["T13CHR22"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHR32"].Index].Value = dt1.Rows[jj]["T13CHR32"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHAM3"].Index].Value = dt1.Rows[jj]["T13CHAM3"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHDT1"].Index].Value = dt1.Rows[jj]["T13CHDT1"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["RIMG"].Index].Value = dt1.Rows[jj]["RIMG"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["FILENAME"].Index].Value = dt1.Rows[jj]["FILENAME"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHAM1"].Index].Value = dt1.Rows[jj]["T13CHAM1"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["UDAT"].Index].Value = dt1.Rows[jj]["UDAT"].ToString().Trim(); ;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["CDAT"].Index].Value = dt1.Rows[jj]["CDAT"].ToString().Trim(); ;
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13REDT1"].Index].Value = dt1.Rows[jj]["T13REDT1"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13PTNM1"].Index].Value = dt1.Rows[jj]["T13PTNM1"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHNO1"].Index].Value = dt1.Rows[jj]["T13CHNO1"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13GSNM1"].Index].Value = dt1.Rows[jj]["T13GSNM1"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13HPID1"].Index].Value = dt1.Rows[jj]["T13HPID1"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHR11"].Index].Value = dt1.Rows[jj]["T13CHR11"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13HPGS1"].Index].Value = dt1.Rows[jj]["T13HPGS1"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13HPNO1"].Index].Value = dt1.Rows[jj]["T13HPNO1"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHR22"].Index].Value = dt1.Rows[jj]["T13CHR22"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHR32"].Index].Value = dt1.Rows[jj]["T13CHR32"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHAM3"].Index].Value = dt1.Rows[jj]["T13CHAM3"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHDT1"].Index].Value = dt1.Rows[jj]["T13CHDT1"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["RIMG"].Index].Value = dt1.Rows[jj]["RIMG"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["FILENAME"].Index].Value = dt1.Rows[jj]["FILENAME"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13CHAM1"].Index].Value = dt1.Rows[jj]["T13CHAM1"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["UDAT"].Index].Value = dt1.Rows[jj]["UDAT"].ToString().Trim();
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["CDAT"].Index].Value = dt1.Rows[jj]["CDAT"].ToString().Trim();
                     // An empty UDAT marks a result that was never uploaded. The cell was filled
                     // from ToString().Trim(), so a DBNull value also arrives here as "" and the
                     // row is greyed.

@@ -231,8 +231,7 @@ namespace frmMain
 
             SetDoubleBuffered(txt1);
 
-            FarPoint.Win.Spread.InputMap imap = new FarPoint.Win.Spread.InputMap();
-            imap = spdExecute.GetInputMap(FarPoint.Win.Spread.InputMapMode.WhenAncestorOfFocused);
+            FarPoint.Win.Spread.InputMap imap = spdExecute.GetInputMap(FarPoint.Win.Spread.InputMapMode.WhenAncestorOfFocused);
             // F2 starts cell editing in spdExecute whenever the grid or one of its children has
             // focus.
             imap.Put(new Keystroke(Keys.F2, Keys.None), FarPoint.Win.Spread.SpreadActions.StartEditing);
@@ -601,22 +600,22 @@ namespace frmMain
                 miNo++;
 
                 g.DrawString(No, f, System.Drawing.Brushes.Black, horzpos, 170 + vertpos);
-                horzpos += Convert.ToInt16(30);
+                horzpos += 30;
                 g.DrawString((spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["COLID"].Index].Value).ToString(), f, System.Drawing.Brushes.Black, horzpos, 170 + vertpos);
-                horzpos += Convert.ToInt16(170);
+                horzpos += 170;
                 g.DrawString((spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["COLID_S"].Index].Value).ToString(), f, System.Drawing.Brushes.Black, horzpos, 170 + vertpos);
-                horzpos += Convert.ToInt16(150);
+                horzpos += 150;
                 g.DrawString((spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["COLTYPE"].Index].Value).ToString(), f, System.Drawing.Brushes.Black, horzpos, 170 + vertpos);
-                horzpos += Convert.ToInt16(86);
+                horzpos += 86;
                 g.DrawString((spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["LEN"].Index].Value).ToString(), f, System.Drawing.Brushes.Black, horzpos, 170 + vertpos);
-                horzpos += Convert.ToInt16(60);
+                horzpos += 60;
                 g.DrawString((spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["NULLVAL"].Index].Value).ToString(), f, System.Drawing.Brushes.Black, horzpos, 170 + vertpos);
-                horzpos += Convert.ToInt16(40);
+                horzpos += 40;
                 g.DrawString((spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["DEFAULT"].Index].Value).ToString(), f, System.Drawing.Brushes.Black, horzpos, 170 + vertpos);
-                horzpos += Convert.ToInt16(150);
+                horzpos += 150;
                 g.DrawString((spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["DESC"].Index].Value).ToString(), f, System.Drawing.Brushes.Black, horzpos, 170 + vertpos);
 
-                horzpos += Convert.ToInt16(30);
+                horzpos += 30;
                 
                 //밑줄
                 g.DrawLine(Pens.Black, 50, (190 + vertpos), 1100, (190 + vertpos));
