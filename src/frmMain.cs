@@ -474,27 +474,27 @@ namespace frmMain
                     {
 
 
-                        string sDetailTable = ds.Tables[0].Rows[i]["DBIFLD"].ToString().Trim(); //상세테이블
-                        string sColArr = ds.Tables[0].Rows[i]["DBILFL"].ToString().Trim();      //컬럼
-                        string sNoArr = ds.Tables[0].Rows[i]["DBIPOS"].ToString().Trim();       //No
-                        string sColTypeArr = ds.Tables[0].Rows[i]["DBITYP"].ToString().Trim();  //타입
-                        string sLenArr = ds.Tables[0].Rows[i]["DBIFLN"].ToString().Trim();      //길이
-                        string sNullArr = ds.Tables[0].Rows[i]["DBINUL"].ToString().Trim();     //NULL
-                        string sTextArr = ds.Tables[0].Rows[i]["DBITXT"].ToString().Trim();     //DESC
-                        string sDefArr = ds.Tables[0].Rows[i]["DBIDFT"].ToString().Trim();      //기본값
+                        string sShortName = ds.Tables[0].Rows[i]["DBIFLD"].ToString().Trim(); //단축명
+                        string sCol = ds.Tables[0].Rows[i]["DBILFL"].ToString().Trim();      //컬럼
+                        string sNo = ds.Tables[0].Rows[i]["DBIPOS"].ToString().Trim();       //No
+                        string sColType = ds.Tables[0].Rows[i]["DBITYP"].ToString().Trim();  //타입
+                        string sLen = ds.Tables[0].Rows[i]["DBIFLN"].ToString().Trim();      //길이
+                        string sNull = ds.Tables[0].Rows[i]["DBINUL"].ToString().Trim();     //NULL
+                        string sText = ds.Tables[0].Rows[i]["DBITXT"].ToString().Trim();     //DESC
+                        string sDef = ds.Tables[0].Rows[i]["DBIDFT"].ToString().Trim();      //기본값
 
                         // Rows are added one at a time, so row i always exists before its cells
                         // are written.
                         spdList.ActiveSheet.Rows.Count += 1;
 
-                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["NO"].Index].Value = sNoArr;
-                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["COLID"].Index].Value = sColArr;
-                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["COLID_S"].Index].Value = sDetailTable;
-                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["COLTYPE"].Index].Value = sColTypeArr;
-                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["LEN"].Index].Value = sLenArr;
-                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["NULLVAL"].Index].Value = sNullArr;
-                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["DEFAULT"].Index].Value = sDefArr;
-                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["DESC"].Index].Value = sTextArr;
+                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["NO"].Index].Value = sNo;
+                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["COLID"].Index].Value = sCol;
+                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["COLID_S"].Index].Value = sShortName;
+                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["COLTYPE"].Index].Value = sColType;
+                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["LEN"].Index].Value = sLen;
+                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["NULLVAL"].Index].Value = sNull;
+                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["DEFAULT"].Index].Value = sDef;
+                        spdList.ActiveSheet.Cells[i, spdList.ActiveSheet.Columns["DESC"].Index].Value = sText;
                     }
                 }
             }
