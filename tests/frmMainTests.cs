@@ -12,13 +12,13 @@ using Xunit;
 
 // Each test starts frmMain as Program does (the form shown, its Load run) against the stand-ins of
 // stubs/setup, with their settings in the registry, under Xvfb.
-public class JobTests : IDisposable
+public class frmMainTests : IDisposable
 {
     const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
     frmMain.frmMain form;
     readonly int dialogsAtStart;
 
-    public JobTests()
+    public frmMainTests()
     {
         SaveSettings("sldb");
         dialogsAtStart = CloseDialogsDuring(() => { form = new frmMain.frmMain(); form.Show(); Application.DoEvents(); });
@@ -62,7 +62,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job1_StartShowsTheAddressAndSelectsTheConfiguredLibrary()
+    public void StartShowsTheAddressAndSelectsTheConfiguredLibrary()
     {
         Assert.Equal(0, dialogsAtStart);
         Assert.EndsWith("[ Database ip address : 127.0.0.1]  - framework 4.7 - IntelliSense Engine Ready.", form.Text);
@@ -72,7 +72,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job2_TablesOfTheLibraryAndTheFileTypeFilter()
+    public void TablesOfTheLibraryAndTheFileTypeFilter()
     {
         SheetView tables = form.spdTable_Sheet1;
         Assert.Equal(new[] { "GA45MP", "GAENMP", "GB01MP", "GC15L1", "GC15MP", "GZ50WK" }, Column(tables, "tablename"));
@@ -90,7 +90,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job3_TheFirstTableThenTheClickedTableShowsItsLayout()
+    public void TheFirstTableThenTheClickedTableShowsItsLayout()
     {
         Assert.Equal("GA45MP", Field<Label>("lblTable").Text);
         Assert.Equal(new[] { "A45CUCD", "A45COMP" }, Column(form.spdList_Sheet1, "COLID"));
@@ -106,7 +106,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job4_EveryRowOfALongLayoutPrintsOnceOnNumberedPages()
+    public void EveryRowOfALongLayoutPrintsOnceOnNumberedPages()
     {
         ClickTable("GZ50WK");
         var document = new PrintDocument { PrintController = new PreviewPrintController() };
@@ -126,7 +126,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job4_PrintingFromThePreviewStartsAgainAtPageOne()
+    public void PrintingFromThePreviewStartsAgainAtPageOne()
     {
         ClickTable("GZ50WK");
         Field<CheckBox>("chkPreview").Checked = true;
@@ -154,7 +154,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job4_AnEmptyLayoutPrintsNothing()
+    public void AnEmptyLayoutPrintsNothing()
     {
         form.spdList_Sheet1.Rows.Count = 0;
         Field<CheckBox>("chkPreview").Checked = false;
@@ -163,7 +163,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job5_SearchShowsTheRequestsResultsAndGreysTheNeverUploaded()
+    public void SearchShowsTheRequestsResultsAndGreysTheNeverUploaded()
     {
         Field<TabControl>("tabControl1").SelectedTab = Field<TabPage>("tpSearch");
         TextBox request = Field<TextBox>("txtSearchVal");
@@ -184,7 +184,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job6_TypingShowsMatchingTableNamesAndChoosingOneReplacesTheWord()
+    public void TypingShowsMatchingTableNamesAndChoosingOneReplacesTheWord()
     {
         Field<TabControl>("tabControl1").SelectedTab = Field<TabPage>("tpExecute");
         CheckBox mode = Field<CheckBox>("chkChangeMode");
