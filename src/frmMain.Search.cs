@@ -21,36 +21,36 @@ namespace frmMain
             string lsGSCD = "";
             string lsATCD = "";
             string lsStat = "";
-            string lsDt = "";
-            string lsTmp = "";
+            string lsCUCD = "";
+            string lsSBNO = "";
             string lsCHNO = "";
-            string lsRSTS = "";
+            string lsCHDT = "";
             DataTable dt1;
             DataTable dt = clsDaOCS.fnGetSearchGC15MPInfo(rsVal.Split('-')[0], rsVal.Split('-')[1]);
             for(int ii = 0; ii < dt.Rows.Count; ii++)
             {
-                lsDt = dt.Rows[ii]["C15CUCD"].ToString().Trim();
+                lsCUCD = dt.Rows[ii]["C15CUCD"].ToString().Trim();
                 lsGSCD = dt.Rows[ii]["C15GSCD"].ToString().Trim();
                 lsATCD = dt.Rows[ii]["C15ATCD"].ToString().Trim();
                 lsStat = dt.Rows[ii]["C15FIL6"].ToString().Trim();
                 lsSname = dt.Rows[ii]["A45COMP"].ToString().Trim();
-                lsTmp = dt.Rows[ii]["C15SBNO"].ToString().Trim();
-                lsRSTS = dt.Rows[ii]["C15CHDT"].ToString().Trim();
+                lsSBNO = dt.Rows[ii]["C15SBNO"].ToString().Trim();
+                lsCHDT = dt.Rows[ii]["C15CHDT"].ToString().Trim();
                 lsCHNO = dt.Rows[ii]["B01CHNO"].ToString().Trim();
                 // C15SBNO must hold two '|'-separated keys, e.g. "A|B" gives "A" and "B". An empty
                 // value or one without '|' splits to a single part, so that row is skipped.
-                if(lsTmp.Split('|').Length <= 1)
+                if(lsSBNO.Split('|').Length <= 1)
                 {
                     continue;
                 }
                 // Results are read through clsHOSPC, whichever OCS type is selected.
-                dt1 = clsHOSPC.sbGetResultInfo(lsDt, lsRSTS, lsTmp.Split('|')[0], lsTmp.Split('|')[1]);
+                dt1 = clsHOSPC.sbGetResultInfo(lsCUCD, lsCHDT, lsSBNO.Split('|')[0], lsSBNO.Split('|')[1]);
                 for (int jj = 0; jj < dt1.Rows.Count; jj++)
                 {
                     // The sheet grows by one row first, so Sheet.Rows.Count - 1 below always
                     // addresses the row just added.
                     Sheet.Rows.Count += 1;
-                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["CUCD"].Index].Value = lsDt;
+                    Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["CUCD"].Index].Value = lsCUCD;
                     Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13JSDT1"].Index].Value = rsVal.Split('-')[0];
                     Sheet.Cells[Sheet.Rows.Count - 1, Sheet.Columns["T13JSNO1"].Index].Value = rsVal.Split('-')[1];
 
